@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class dogParent : MonoBehaviour {
+
+	void Awake()
+	{
+		transform.parent = null;
+	}
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class extraSpawner : MonoBehaviour
+{
+	public GameObject ExtraWalkingZombie;
+	public GameObject ExtraCrawlingZombie;
+	public GameObject ExtraIdleZombie;
+	public int montaLaitetaan;
+	
+	void Start()
+	{
+		for(int i = 0;i<montaLaitetaan;i++)
+		{
+			ZombiTAHA(transform.position);
+		}
+	}
+	
+	public void ZombiTAHA(Vector3 kohta)
+	{
+		Vector3 randomDirection = Random.insideUnitSphere * 34;
+		randomDirection += kohta;
+		UnityEngine.AI.NavMeshHit myNavHit;
+		UnityEngine.AI.NavMesh.SamplePosition (randomDirection, out myNavHit, 34, 1);
+		Vector3 asteikko = myNavHit.position;
+		
+		int nopea = Random.Range(1,4);
+		if(nopea == 1)
+		{
+			GameObject go1 = Instantiate(ExtraWalkingZombie, asteikko, Quaternion.identity) as GameObject;
+			go1.transform.parent = transform.parent;
+		}
+		if(nopea == 2)
+		{
+			GameObject go2 = Instantiate(ExtraCrawlingZombie, asteikko, Quaternion.identity) as GameObject;
+			go2.transform.parent = transform.parent;
+		}
+		if(nopea == 3)
+		{
+			GameObject go3 = Instantiate(ExtraIdleZombie, asteikko, Quaternion.identity) as GameObject;
+			go3.transform.parent = transform.parent;
+		}
+    }
+}
