@@ -49,7 +49,7 @@ public class bulletsAndKills : MonoBehaviour {
 
 		int a = PlayerPrefs.GetInt ("bulletsCollectedT");
 		int b = PlayerPrefs.GetInt ("shotsFiredT");
-		GameObject.Find ("Muuttujat").GetComponent<muuttujat> ().addPlayerStats ( 1 ,  0 , b , a );
+		GameObject.Find ("Muuttujat").GetComponent<muuttujat> ().addPlayerStats ( lisaa ,  0 , b , a );
 
 
 		KILLS = KILLS + lisaa;
