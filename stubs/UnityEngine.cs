@@ -49,7 +49,6 @@ namespace UnityEngine
             Engine.kaikki.Add(this);
         }
 
-        public GameObject gameObject { get { return this; } }
         public bool activeInHierarchy { get { return activeSelf && (transform.parent is null || transform.parent.gameObject.activeInHierarchy); } }
         public void SetActive(bool value) { activeSelf = value; Engine.Heraa(this); }
 
