@@ -147,14 +147,13 @@ public static class PhotonNetwork
             if (!(mb is PhotonView oma) || !oma.isMine || oma.destroyed) continue;
             Liity(oma);
             PhotonStream kirjoitus = new PhotonStream { isWriting = true };
-            foreach (Component c in oma.gameObject.komponentit.ToArray()) if (c is UnityEngine.MonoBehaviour k) Engine.Kutsu(k, "OnPhotonSerializeView", kirjoitus, new PhotonMessageInfo());
+            Engine.Viesti(oma.gameObject, "OnPhotonSerializeView", kirjoitus, new PhotonMessageInfo());
             if (kirjoitus.arvot.Count == 0) continue;
             foreach (PhotonView v in Kopiot(oma.viewID))
                 if (v != oma && !v.isMine)
                 {
                     Liity(v);
-                    PhotonStream luku = new PhotonStream { arvot = kirjoitus.arvot };
-                    foreach (Component c in v.gameObject.komponentit.ToArray()) if (c is UnityEngine.MonoBehaviour k) Engine.Kutsu(k, "OnPhotonSerializeView", luku, new PhotonMessageInfo());
+                    Engine.Viesti(v.gameObject, "OnPhotonSerializeView", new PhotonStream { arvot = kirjoitus.arvot }, new PhotonMessageInfo());
                 }
         }
     }

@@ -76,7 +76,7 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value)
         {
-            foreach (Component c in komponentit.ToArray()) if (c is MonoBehaviour mb) Engine.Kutsu(mb, methodName, value);
+            Engine.Viesti(this, methodName, value);
         }
 
         public static GameObject Find(string name)
@@ -371,6 +371,12 @@ namespace UnityEngine
             if (m == null) return;
             try { object tulos = m.Invoke(mb, m.GetParameters().Length == 0 ? null : args); if (tulos is IEnumerator e) Rutiini(mb, e); }
             catch (TargetInvocationException e) { Debug.Log(e.InnerException); }
+        }
+
+        /// <summary>Calls the method on every MonoBehaviour of the object that has it.</summary>
+        internal static void Viesti(GameObject g, string metodi, params object[] args)
+        {
+            foreach (Component c in g.komponentit.ToArray()) if (c is MonoBehaviour mb) Kutsu(mb, metodi, args);
         }
 
         internal static void Heraa(GameObject g)
