@@ -2,7 +2,9 @@
 // name, wired as the scene would hold them. Art and prefabs are blank placeholders.
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.AI;
 using UnityEngine.UI;
+using BehaviorDesigner.Runtime;
 using BehaviorDesigner.Runtime.Tactical;
 
 public class Kohtaus
@@ -12,6 +14,7 @@ public class Kohtaus
     public GameObject Batman;
     public Objectives Tavoitteet;
     public LetTheGameBegin Peli;
+    public DogSet Koira;
 
     /// <summary>
     /// Gives each empty GameObject field of the component a blank child named after the field, and
@@ -63,6 +66,21 @@ public class Kohtaus
         return avatar;
     }
 
+    /// <summary>The map's dog, with its agent and behaviour tree off until DogSet sets it going.</summary>
+    public static DogSet UusiKoira(GameObject batman)
+    {
+        DogSet koira = new GameObject("DogSet").AddComponent<DogSet>();
+        koira.Batman = batman;
+        Tayta(koira);
+        koira.DogMesh.AddComponent<NavMeshAgent>().enabled = false;
+        koira.dogTree = koira.gameObject.AddComponent<BehaviorTree>();
+        koira.dogTree.enabled = false;
+        koira.koiraCollider = koira.gameObject.AddComponent<Collider>();
+        koira.PlayerNameField.AddComponent<InputField>();
+        koira.DogName.AddComponent<Text>();
+        return koira;
+    }
+
     /// <summary>The map that "MinneSiirrytaan" names, with what the start of the game touches.</summary>
     public static Kohtaus Kartta(string palvelin)
     {
@@ -83,6 +101,7 @@ public class Kohtaus
         GameObject photonOS = new GameObject("PhotonOS");
         k.Photon = photonOS.AddComponent<PHOTON>();
         k.Photon.Batman = k.Batman;
+        k.Photon.Koira = k.Koira = UusiKoira(k.Batman);
         k.Photon.spawnPisteet = new[] { Lapsi("Spawn0", photonOS).transform, Lapsi("Spawn1", photonOS).transform };
         k.Photon.spawnPisteet[1].position = new Vector3(10, 0, 4);
 

@@ -108,7 +108,7 @@ public class DogSet : MonoBehaviour
 		DogName.SetActive(false);
 		GameObject.Find("PhotonOS").GetComponent<bulletsAndKills>().UpdateKillsUI(0);
 		if(GameObject.Find("Catwoman") != null){
-			GameObject.Find("Catwoman").GetComponent<NetworkCharacter>().GiveDogAName(PlayerNameField.GetComponent<InputField>().text);
+			GameObject.Find("Catwoman").GetComponent<NetworkCharacter>().GiveDogAName(PlayerPrefs.GetString("Dog Name"));
 		}
     }
 }

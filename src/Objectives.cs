@@ -128,6 +128,8 @@ public class Objectives : MonoBehaviour {
         tutoriaaliNuoli.GetComponent<lookAtArrow>().luodille = false;
         tutoriaaliNuoli.GetComponent<lookAtArrow>().avaimelle = false;
         tutoriaaliNuoli.GetComponent<lookAtArrow>().ulkoOvelle = false;
+        tutoriaaliNuoli.GetComponent<lookAtArrow>().talolle = false;
+        tutoriaaliNuoli.GetComponent<lookAtArrow>().veneelle = false;
         if (INTHEPRISON)
         {
             TriggerOviAuki.SetActive(false);

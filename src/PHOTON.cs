@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The game's network manager on "PhotonOS". Connects with the version in "PhotonVersio", meets the
 /// other players in the room named after the map and puts the player's own avatar at the spawn
-/// point that the last door chose.
+/// point that the last door chose, with a kept dog beside it.
 /// </summary>
 public class PHOTON : Photon.MonoBehaviour
 {
@@ -11,6 +11,7 @@ public class PHOTON : Photon.MonoBehaviour
     public GameObject Batman;
     public int sijainti;
     public GameObject ZombiKameralle;
+    public DogSet Koira;
     private NetworkCharacter omaHahmo;
 
     void Start()
@@ -39,6 +40,7 @@ public class PHOTON : Photon.MonoBehaviour
 
         Vector3 paikka = spawnPisteet[sijainti].position;
         Batman.transform.position = paikka;
+        Koira.placeDogHere(paikka);
 
         GameObject hahmo = PhotonNetwork.Instantiate("Catwoman", paikka, Quaternion.identity, 0);
         hahmo.name = "Catwoman";

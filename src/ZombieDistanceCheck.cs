@@ -30,7 +30,7 @@ public class ZombieDistanceCheck : MonoBehaviour {
                     GetComponent<NetworkZombi>().DestroyZombi();
                     uusiZombiTilalle();
                 }
-                if (Time.time > life)
+                else if (Time.time > life)
                 {
                     GetComponent<NetworkZombi>().ZombiDown();
                     uusiZombiTilalle();

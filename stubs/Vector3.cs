@@ -76,6 +76,7 @@ namespace UnityEngine
         static Quaternion Normalisoi(Quaternion q)
         {
             float m = (float)Math.Sqrt(Dot(q, q));
+            if (m < 1e-6f) return identity;
             return new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m);
         }
 

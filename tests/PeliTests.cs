@@ -182,15 +182,11 @@ public class PeliTests : Pohja
     [Fact]
     public void DogIsKeptNamedOrLeftAndFollowsThePlayer()
     {
-        Muuttujat();
-        DogSet koira = Kohtaus.Tayta(Uusi<DogSet>("DogSet"));
-        koira.DogMesh.AddComponent<NavMeshAgent>().enabled = false;
-        koira.dogTree = koira.gameObject.AddComponent<BehaviorTree>();
-        koira.koiraCollider = koira.gameObject.AddComponent<Collider>();
-        koira.PlayerNameField.AddComponent<InputField>();
-        Kohtaus.Tayta(Uusi<bulletsAndKills>("PhotonOS")).TextKills.AddComponent<Text>();
-        GameObject.Find("PhotonOS").GetComponent<bulletsAndKills>().STATS.AddComponent<CanvasLobbyLoader>().logText = new[] { koira.DogName, koira.DogName };
-        koira.DogName.AddComponent<Text>();
+        Kohtaus k = Kartta("PRISON", 1);
+        NetworkCharacter muu = Kopio((GameObject)Resources.Load("Catwoman"), GameObject.Find("Catwoman")).GetComponent<NetworkCharacter>();
+        DogSet koira = Kohtaus.UusiKoira(k.Batman);
+        Kohtaus.Tayta(k.Photon.gameObject.AddComponent<bulletsAndKills>()).TextKills.AddComponent<Text>();
+        k.Photon.GetComponent<bulletsAndKills>().STATS.AddComponent<CanvasLobbyLoader>().logText = new[] { koira.DogName, koira.DogName };
         koira.DogIsHere = true;
         Engine.RunFrames(1);
         Assert.True(koira.DogMesh.GetComponent<NavMeshAgent>().enabled && koira.dogTree.enabled);
@@ -204,7 +200,8 @@ public class PeliTests : Pohja
         Assert.Equal(2, PlayerPrefs.GetInt("dogState"));
         Assert.True(!koira.koiraCollider.enabled && !koira.DogChoose.activeSelf && koira.DogName.activeSelf);
         koira.DogNameOK();
-        Assert.Matches("^[A-Z]{6}$", PlayerPrefs.GetString("Dog Name"));
+        Assert.Matches("^[A-Z]{6}$", Teksti(muu.KoiranNameField));
+        Assert.Equal(PlayerPrefs.GetString("Dog Name"), Teksti(muu.KoiranNameField));
         Assert.False(koira.TakeTheDog.activeSelf || koira.DogName.activeSelf);
         koira.PlayerNameField.GetComponent<InputField>().text = "Rex";
         koira.DogNameOK();
@@ -214,7 +211,7 @@ public class PeliTests : Pohja
         koira.NoDog();
         Assert.Equal(3, PlayerPrefs.GetInt("dogState"));
         Assert.False(koira.dogTree.enabled || koira.DogMesh.GetComponent<NavMeshAgent>().enabled);
-        Assert.Equal("events 54 55", Palvelimella().Split('\n')[0]);
+        Assert.Equal("events 32 54 55", Palvelimella().Split('\n')[0]);
         Assert.Equal("kills 0", Palvelimella().Split('\n')[1]);
 
         DogSet uusi = Kohtaus.Tayta(Uusi<DogSet>("DogSet"));
