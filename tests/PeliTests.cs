@@ -214,7 +214,7 @@ public class PeliTests : Pohja
         Assert.Equal("events 32 54 55", Palvelimella().Split('\n')[0]);
         Assert.Equal("kills 0", Palvelimella().Split('\n')[1]);
 
-        DogSet uusi = Kohtaus.Tayta(Uusi<DogSet>("DogSet"));
+        DogSet uusi = Kohtaus.UusiKoira(k.Batman);
         Engine.RunFrames(1);
         Assert.False(uusi.DogMesh.activeSelf || uusi.TakeTheDog.activeSelf);
         GameObject omistaja = new GameObject("Omistaja");
