@@ -319,7 +319,10 @@ public class LetTheGameBegin : MonoBehaviour
         Vector3 randomDirection = Random.onUnitSphere * 21f;
         randomDirection += this.transform.position;
         NavMeshHit hit;
-        NavMesh.SamplePosition(randomDirection, out hit, 21f, 1);
+        if (!NavMesh.SamplePosition(randomDirection, out hit, 21f, 1))
+        {
+            return;
+        }
         Vector3 finalPosition = hit.position;
 
         Pelaaja.transform.position = finalPosition;

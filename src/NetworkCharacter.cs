@@ -224,14 +224,17 @@ public class NetworkCharacter : Photon.MonoBehaviour
     {
 
 		pelaajanNimi = PlayerPrefs.GetString("Player Name");
-		// The object with this name and a NetworkCharacter must exist when any copy of this script
-		// starts.
-		GameObject.Find("Catwoman").GetComponent<NetworkCharacter>().viestiMuille("is here!");
+		// Only the owner's copy tells the others that its player is here. The object with this
+		// name and a NetworkCharacter must exist when it starts.
+		if (photonView.isMine)
+		{
+			GameObject.Find("Catwoman").GetComponent<NetworkCharacter>().viestiMuille("is here!");
+		}
 		if (!photonView.isMine)
         {
-            // Until the first stream update arrives, these fields hold their default values.
-            transform.position = correctPlayerPos;
-            transform.rotation = correctPlayerRot;
+            // Until the first stream update arrives, the copy eases toward its spawn pose.
+            correctPlayerPos = transform.position;
+            correctPlayerRot = transform.rotation;
         }
 	}
 	

@@ -17,8 +17,8 @@ public class NetworkChopper : Photon.MonoBehaviour
     {
         if (!photonView.isMine)
         {
-            transform.position = correctPlayerPos;
-            transform.rotation = correctPlayerRot;
+            correctPlayerPos = transform.position;
+            correctPlayerRot = transform.rotation;
         }
     }
 

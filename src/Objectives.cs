@@ -124,7 +124,9 @@ public class Objectives : MonoBehaviour {
     {
         ShowObjectiveTxt = string.Empty;
 
-        // Arrow targets are cleared first so that only the current objective's target stays set.
+        // The arrow and its targets are cleared first so that only the current objective's target
+        // stays set, and a step with no target leaves the arrow off.
+        tutoriaaliNuoli.GetComponent<lookAtArrow>().nuoliPaalla = false;
         tutoriaaliNuoli.GetComponent<lookAtArrow>().luodille = false;
         tutoriaaliNuoli.GetComponent<lookAtArrow>().avaimelle = false;
         tutoriaaliNuoli.GetComponent<lookAtArrow>().ulkoOvelle = false;

@@ -19,6 +19,7 @@ public class cutSceneTrigger : MonoBehaviour {
 			PlayerPrefs.SetString ("MinneSiirrytaan" , "CUTSCENE_HELICOPTER");
 			PhotonOS.GetComponent<PHOTON>().katkaiseYhteysPhoton ();  
             PhotonNetwork.LoadLevel("CUTSCENE_HELICOPTER");
+			Destroy (gameObject);
 		}
 	}
 

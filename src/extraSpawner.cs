@@ -20,7 +20,10 @@ public class extraSpawner : MonoBehaviour
 		Vector3 randomDirection = Random.insideUnitSphere * 34;
 		randomDirection += kohta;
 		UnityEngine.AI.NavMeshHit myNavHit;
-		UnityEngine.AI.NavMesh.SamplePosition (randomDirection, out myNavHit, 34, 1);
+		if (!UnityEngine.AI.NavMesh.SamplePosition (randomDirection, out myNavHit, 34, 1))
+		{
+			return;
+		}
 		Vector3 asteikko = myNavHit.position;
 		
 		int nopea = Random.Range(1,4);

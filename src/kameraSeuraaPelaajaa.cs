@@ -27,7 +27,7 @@ public class kameraSeuraaPelaajaa : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		if(kameraSeuraaZombia && PhotonOS.GetComponent<PHOTON>().ZombiKameralle.transform != null)
+		if(kameraSeuraaZombia && PhotonOS.GetComponent<PHOTON>().ZombiKameralle != null)
 		{
 			target = PhotonOS.GetComponent<PHOTON>().ZombiKameralle.transform;
 		}

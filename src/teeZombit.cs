@@ -20,9 +20,12 @@ public class teeZombit : MonoBehaviour
             Vector3 randomDirection = Random.insideUnitSphere * 34;
             randomDirection += pelaaja.transform.position;
             NavMeshHit myNavHit;
-            NavMesh.SamplePosition(randomDirection, out myNavHit, 34, 1);
-            PhotonNetwork.InstantiateSceneObject(zombiPrefabit[Random.Range(0, zombiPrefabit.Length)], myNavHit.position, Quaternion.identity, 0, null);
-            zombieCount = zombieCount + 1;
+            // A point with no navmesh near it is skipped, and the next frame tries another.
+            if (NavMesh.SamplePosition(randomDirection, out myNavHit, 34, 1))
+            {
+                PhotonNetwork.InstantiateSceneObject(zombiPrefabit[Random.Range(0, zombiPrefabit.Length)], myNavHit.position, Quaternion.identity, 0, null);
+                zombieCount = zombieCount + 1;
+            }
         }
     }
 }

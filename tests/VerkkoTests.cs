@@ -22,8 +22,10 @@ public class VerkkoTests : Pohja
         Assert.Equal(10f, k.Batman.transform.position.x);
         Assert.True(oma.GetComponent<NetworkCharacter>().omaPelaaja && oma.GetComponent<PhotonView>().isMine);
 
+        Engine.RunFrames(1);
         GameObject muu = Kopio((GameObject)Resources.Load("Catwoman"), oma);
         Engine.RunFrames(1);
+        Assert.DoesNotContain("is here!", Teksti(k.Tavoitteet.ObjectivesTextHeader));
         Assert.Equal("Matti", Teksti(muu.GetComponent<NetworkCharacter>().PlayerNameField));
         Assert.True(muu.GetComponent<DogRemover>().Koira == null);
         Assert.NotNull(oma.GetComponent<DogRemover>().Koira);
