@@ -139,13 +139,15 @@ public static class PhotonNetwork
         }
     }
 
-    // Each frame every owner's copy writes its state and every other copy of that view reads it.
+    // Each frame every copy that is there joins, then every owner's copy writes its state and
+    // every other copy of that view reads it.
     internal static void Sarjallista()
     {
         foreach (UnityEngine.MonoBehaviour mb in Engine.Kaynnissa())
         {
-            if (!(mb is PhotonView oma) || !oma.isMine || oma.destroyed) continue;
+            if (!(mb is PhotonView oma) || oma.destroyed) continue;
             Liity(oma);
+            if (!oma.isMine) continue;
             PhotonStream kirjoitus = new PhotonStream { isWriting = true };
             Engine.Viesti(oma.gameObject, "OnPhotonSerializeView", kirjoitus, new PhotonMessageInfo());
             if (kirjoitus.arvot.Count == 0) continue;
