@@ -29,8 +29,8 @@ public class NetworkCharacter : Photon.MonoBehaviour
         // A stored dogState of 2 keeps the dog. Any other value, including a missing key, tells
         // other clients to remove this avatar's dog, and clients joining later get the same call
         // from the buffer.
-        int antti = PlayerPrefs.GetInt("dogState");
-        if (antti != 2)
+        int koiraa = PlayerPrefs.GetInt("dogState");
+        if (koiraa != 2)
         {
             myPhotonView = GetComponent<PhotonView>();
             myPhotonView.RPC("eiKoiraa", PhotonTargets.OthersBuffered);

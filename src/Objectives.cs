@@ -174,10 +174,10 @@ public class Objectives : MonoBehaviour {
 
             case 4:
 
-                int SheltersA = PlayerPrefs.GetInt("Shelter");
+                int Shelters = PlayerPrefs.GetInt("Shelter");
                 // Shelter below 1 means no shelter has been found or set by the map, so the arrow
                 // points at the house.
-                if(SheltersA < 1)
+                if(Shelters < 1)
                 {
                     ShowObjectiveTxt = "OBJECTIVE | <color=#BFBCBEFF>FIND A SHELTER</color>"; //4
                     tutoriaaliNuoli.GetComponent<lookAtArrow>().resetoiNuolet();

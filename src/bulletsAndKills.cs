@@ -68,12 +68,12 @@ public class bulletsAndKills : MonoBehaviour {
 
 	public void KillsArvoksi( int arvo ) {
 
-		string ccc = PlayerPrefs.GetString ("Dog Name");
+		string koiranNimi = PlayerPrefs.GetString ("Dog Name");
 
-		if (ccc == string.Empty ) {
+		if (koiranNimi == string.Empty ) {
 			TextKills.GetComponent<Text>().text = "KILLS " + arvo.ToString () + ""; 
 		} else {
-			TextKills.GetComponent<Text>().text = "KILLS " + arvo.ToString () + "" + "\n" + ccc.ToUpper() + " (DOG)"; 
+			TextKills.GetComponent<Text>().text = "KILLS " + arvo.ToString () + "" + "\n" + koiranNimi.ToUpper() + " (DOG)"; 
 		}
 
 		STATS.GetComponent<CanvasLobbyLoader> ().logText [1].GetComponent<Text> ().text = "Kills <color=#ffffff>" + arvo.ToString () + "</color>" + ""; 

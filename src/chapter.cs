@@ -9,8 +9,8 @@ public class chapter : MonoBehaviour {
     /// </summary>
     void Start()
     {
-        int nn = PlayerPrefs.GetInt(chapterPlace);
-        if (nn > 0)
+        int tehty = PlayerPrefs.GetInt(chapterPlace);
+        if (tehty > 0)
         {
             Destroy(this.gameObject);
         }

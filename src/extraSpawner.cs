@@ -24,22 +24,22 @@ public class extraSpawner : MonoBehaviour
 		{
 			return;
 		}
-		Vector3 asteikko = myNavHit.position;
+		Vector3 paikka = myNavHit.position;
 		
-		int nopea = Random.Range(1,4);
-		if(nopea == 1)
+		int noppa = Random.Range(1,4);
+		if(noppa == 1)
 		{
-			GameObject go1 = Instantiate(ExtraWalkingZombie, asteikko, Quaternion.identity) as GameObject;
+			GameObject go1 = Instantiate(ExtraWalkingZombie, paikka, Quaternion.identity) as GameObject;
 			go1.transform.parent = transform.parent;
 		}
-		if(nopea == 2)
+		if(noppa == 2)
 		{
-			GameObject go2 = Instantiate(ExtraCrawlingZombie, asteikko, Quaternion.identity) as GameObject;
+			GameObject go2 = Instantiate(ExtraCrawlingZombie, paikka, Quaternion.identity) as GameObject;
 			go2.transform.parent = transform.parent;
 		}
-		if(nopea == 3)
+		if(noppa == 3)
 		{
-			GameObject go3 = Instantiate(ExtraIdleZombie, asteikko, Quaternion.identity) as GameObject;
+			GameObject go3 = Instantiate(ExtraIdleZombie, paikka, Quaternion.identity) as GameObject;
 			go3.transform.parent = transform.parent;
 		}
     }

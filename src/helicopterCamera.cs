@@ -21,9 +21,9 @@ public class helicopterCamera : MonoBehaviour
 				objectToCenter = hit.point;
 			}
 			
-			Vector3 asteikko = chopperTarget.transform.position - objectToCenter + offset;
+			Vector3 siirto = chopperTarget.transform.position - objectToCenter + offset;
             
-			Camera.main.transform.Translate(asteikko.x * (Time.deltaTime*2), 0, asteikko.z * (Time.deltaTime*2), Space.World);
+			Camera.main.transform.Translate(siirto.x * (Time.deltaTime*2), 0, siirto.z * (Time.deltaTime*2), Space.World);
 			
 			if(kameraTarget != GetComponent<Camera>().orthographicSize)
 			{

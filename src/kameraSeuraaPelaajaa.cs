@@ -43,9 +43,9 @@ public class kameraSeuraaPelaajaa : MonoBehaviour
 		if(target != null)
 		{
 		
-			Vector3 asteikko = target.position - objectToCenter;
+			Vector3 siirto = target.position - objectToCenter;
             
-			Camera.main.transform.Translate(asteikko.x * (Time.deltaTime*kameranNopeus), 0, asteikko.z * (Time.deltaTime*kameranNopeus), Space.World);
+			Camera.main.transform.Translate(siirto.x * (Time.deltaTime*kameranNopeus), 0, siirto.z * (Time.deltaTime*kameranNopeus), Space.World);
         }
     }
 }

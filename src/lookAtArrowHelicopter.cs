@@ -16,9 +16,9 @@ public class lookAtArrowHelicopter : MonoBehaviour
     void Start()
     {
         resetoiNuolet();
-        int muuttuja = PlayerPrefs.GetInt("UActiveObjective");
+        int tavoite = PlayerPrefs.GetInt("UActiveObjective");
 
-                    if (muuttuja == 6 || muuttuja == 7)
+                    if (tavoite == 6 || tavoite == 7)
             {
             ufolle = true;
             nuoliPaalla = true; 
