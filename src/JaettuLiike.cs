@@ -68,7 +68,7 @@ public class JaettuLiike : MonoBehaviour {
     {
         if (OmaPelaajaGameObject != null && agent != null)
         {
-            agent.SetDestination(new Vector3(OmaPelaajaGameObject.transform.position.x, OmaPelaajaGameObject.transform.position.y, OmaPelaajaGameObject.transform.position.z));
+            agent.SetDestination(OmaPelaajaGameObject.transform.position);
         }
     }
 

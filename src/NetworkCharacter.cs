@@ -216,7 +216,7 @@ public class NetworkCharacter : Photon.MonoBehaviour
     [PunRPC]
     private void ammuu(Vector3 lahtokohta)
     {
-        GameObject luotix = Instantiate(luoti, lahtokohta, Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z));
+        Instantiate(luoti, lahtokohta, Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, transform.rotation.eulerAngles.z));
     }
 
     // Use this for initialization
@@ -277,7 +277,7 @@ public class NetworkCharacter : Photon.MonoBehaviour
             correctPlayerPos = (Vector3)stream.ReceiveNext();
             correctPlayerRot = (Quaternion)stream.ReceiveNext();
             // Speed goes to the animator as received, without smoothing.
-            animController.SetFloat("speed", ((float)stream.ReceiveNext()));
+            animController.SetFloat("speed", (float)stream.ReceiveNext());
         }
     }
 }

@@ -29,17 +29,17 @@ public class extraSpawner : MonoBehaviour
 		int noppa = Random.Range(1,4);
 		if(noppa == 1)
 		{
-			GameObject go1 = Instantiate(ExtraWalkingZombie, paikka, Quaternion.identity) as GameObject;
+			GameObject go1 = Instantiate(ExtraWalkingZombie, paikka, Quaternion.identity);
 			go1.transform.parent = transform.parent;
 		}
 		if(noppa == 2)
 		{
-			GameObject go2 = Instantiate(ExtraCrawlingZombie, paikka, Quaternion.identity) as GameObject;
+			GameObject go2 = Instantiate(ExtraCrawlingZombie, paikka, Quaternion.identity);
 			go2.transform.parent = transform.parent;
 		}
 		if(noppa == 3)
 		{
-			GameObject go3 = Instantiate(ExtraIdleZombie, paikka, Quaternion.identity) as GameObject;
+			GameObject go3 = Instantiate(ExtraIdleZombie, paikka, Quaternion.identity);
 			go3.transform.parent = transform.parent;
 		}
     }

@@ -5,10 +5,6 @@ using UnityEngine.UI;
 public class zombieTurner : MonoBehaviour {
 
     
-    public zombieTurner()
-    {
-    }
-
     /// <summary>
     /// Reacts only to an object named exactly "Batman". It turns the parent to face it, moves this
     /// object 4 units along its own forward, then posts stats and event 40.
