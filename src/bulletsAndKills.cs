@@ -44,7 +44,7 @@ public class bulletsAndKills : MonoBehaviour {
 
 	public void UpdateKillsUI( int lisaa ) {
 
-		Debug.Log ("Lis\u00e4t\u00e4\u00e4n Kills " + lisaa + " ajassa " + Time.time );
+		Debug.Log ("Lisätään Kills " + lisaa + " ajassa " + Time.time );
 		aikaViimeksi = Time.time + 2;
 
 		int a = PlayerPrefs.GetInt ("bulletsCollectedT");
@@ -98,7 +98,7 @@ public class bulletsAndKills : MonoBehaviour {
 		if (Time.time > aikaViimeksi ) {
 
 			aikaViimeksi = Time.time + 2;
-			Debug.Log ("L\u00e4hetet\u00e4\u00e4n shots,luodit tiedot serverille "  + aikaViimeksi );
+			Debug.Log ("Lähetetään shots,luodit tiedot serverille "  + aikaViimeksi );
 
 			int a = PlayerPrefs.GetInt ("bulletsCollectedT");
 			int b = PlayerPrefs.GetInt ("shotsFiredT");
