@@ -230,7 +230,7 @@ public class NetworkCharacter : Photon.MonoBehaviour
 		{
 			GameObject.Find("Catwoman").GetComponent<NetworkCharacter>().viestiMuille("is here!");
 		}
-		if (!photonView.isMine)
+		else
         {
             // Until the first stream update arrives, the copy eases toward its spawn pose.
             correctPlayerPos = transform.position;
